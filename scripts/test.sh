@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# Builds the module and runs its tests: services up, a fresh database emrtest, dotnet test under Xvfb.
+set -e
+cd "$(dirname "$0")/.."
+bash scripts/services.sh
+bash scripts/newdb.sh emrtest
+export LANG=zh_CN.UTF-8 MONO_IOMAP=all DOTNET_CLI_UI_LANGUAGE=en
+xvfb-run -a dotnet test EMRVIEW.slnx
