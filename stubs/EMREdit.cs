@@ -27,7 +27,6 @@ namespace ELBEREX.EMREdit
             toolStripPad.Items.Add("复制", null, delegate { PadEditCopy(); });
             Controls.Add(rtbPad);
             Controls.Add(toolStripPad);
-            printDocumentPad.DocumentName = "EMRPAD";
             printDocumentPad.PrintPage += new PrintPageEventHandler(printDocumentPad_PrintPage);
         }
 
@@ -63,7 +62,13 @@ namespace ELBEREX.EMREdit
         /// <summary>Selects the field's text from the start of the document; false when absent.</summary>
         public bool PadFindField(string strFieldName, int nFrom, int nType, bool bSelect)
         {
-            return rtbPad.Find(strFieldName) >= 0;
+            int nStart = rtbPad.Find(strFieldName);
+            if (nStart < 0)
+            {
+                return false;
+            }
+            rtbPad.Select(nStart, strFieldName.Length);
+            return true;
         }
 
         public void PadEnsureVisibleTopLine()

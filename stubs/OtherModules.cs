@@ -91,7 +91,6 @@ namespace ELBEREX.MRFirstPages
             }
             using (PrintDocument objDocument = new PrintDocument())
             {
-                objDocument.DocumentName = "FIRSTPAGE";
                 objDocument.PrintPage += delegate (object sender, PrintPageEventArgs e)
                 {
                     e.Graphics.DrawString(lblHanded.Text, Font, Brushes.Black, e.MarginBounds.Location);

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -85,15 +87,60 @@ namespace EMRVIEW.Tests
         }
     }
 
+    /// <summary>The archive folder of the tests' settings, and the PDFs that the printer CUPS-PDF writes.</summary>
+    static class Files
+    {
+        public static string Archive(string fileName)
+        {
+            return Path.Combine(ConfigurationManager.AppSettings["EmrArchivePath"], "T1", fileName);
+        }
+
+        /// <summary>Writes an RTF record file of these lines into patient T1's archive folder.</summary>
+        public static void Record(string fileName, params string[] lines)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Archive(fileName)));
+            string body = string.Concat(lines.Select(line => string.Concat(line.Select(c => c < 128 ? c.ToString() : "\\u" + (int)c + "?")) + "\\par\n"));
+            File.WriteAllText(Archive(fileName), "{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0 Sans;}}\\f0\n" + body + "}\n");
+        }
+
+        public static string[] Pdfs()
+        {
+            string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            return Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf") : new string[0];
+        }
+
+        /// <summary>The text of the PDF that action prints, waiting for CUPS-PDF.</summary>
+        public static string Printed(Action action)
+        {
+            string[] before = Pdfs();
+            action();
+            for (int i = 0; i < 300; i++)
+            {
+                string pdf = Pdfs().Except(before).FirstOrDefault();
+                if (pdf != null)
+                {
+                    Thread.Sleep(500);
+                    Process text = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                    return text.StandardOutput.ReadToEnd();
+                }
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException("nothing printed");
+        }
+    }
+
     /// <summary>The tests' database: emptied and filled by each test.</summary>
     static class Db
     {
-        public static void Run(string sql)
+        /// <summary>Runs sql, with values bound to @p0, @p1, ...</summary>
+        public static void Run(string sql, params object[] values)
         {
             using (NpgsqlConnection conn = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["EMR"].ConnectionString))
+            using (NpgsqlCommand cmd = new NpgsqlCommand(sql, conn))
             {
+                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("p" + i, values[i]);
                 conn.Open();
-                using (NpgsqlCommand cmd = new NpgsqlCommand(sql, conn)) cmd.ExecuteNonQuery();
+                cmd.ExecuteNonQuery();
             }
         }
 
