@@ -7,8 +7,11 @@ cd "$(dirname "$0")"
 bash ../scripts/services.sh
 bash ../scripts/newdb.sh emr example/data.sql
 dotnet build EMRVIEWExample.csproj -v q -nologo
+# The program's folder gets a fresh copy of the archive (setting EmrArchivePath), so that saving leaves
+# example/archive as it is.
+rm -rf bin/Debug/net48/archive && cp -r archive bin/Debug/net48/ && cd bin/Debug/net48
 export LANG=zh_CN.UTF-8 MONO_IOMAP=all
 [ $# -gt 0 ] || set -- P001 3
-run=(mono bin/Debug/net48/EMRVIEWExample.exe "$@")
+run=(mono EMRVIEWExample.exe "$@")
 if [ -z "$DISPLAY" ]; then run=(xvfb-run -a -s "-screen 0 1280x800x24" "${run[@]}"); fi
 "${run[@]}"

@@ -180,6 +180,7 @@ namespace ELBEREX.EMRVIEW
             this.tabCtrlEmr.SelectedIndex = 0;
             this.tabCtrlEmr.Size = new System.Drawing.Size(364, 279);
             this.tabCtrlEmr.TabIndex = 2;
+            this.tabCtrlEmr.DoubleClick += new System.EventHandler(this.tabCtrlEmr_DoubleClick);
             // 
             // UCEMRView
             // 

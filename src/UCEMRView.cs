@@ -58,6 +58,8 @@ namespace ELBEREX.EMRVIEW
 
             TreeNode root = null;
 
+            tvMrCatalog.Nodes.Clear();
+
             EMRViewBLL.fillTreeEmrCatalog(ref tvMrCatalog, ref root, "00", strPatientID, nVisitID);
 
             TreeNode[] found = tvMrCatalog.Nodes.Find("病案首页", true);
