@@ -74,6 +74,25 @@ namespace EMRVIEW.Tests
         }
 
         [Fact]
+        public void ReopeningKeepsTheLoadedFileAndScrollsOnlyCourseRecords()
+        {
+            Setup();
+            WithView((view, tabs) =>
+            {
+                RichTextBox operation = OpenFile(view, 3);
+                RichTextBox course = OpenFile(view, 1);
+                operation.Select(2, 0);
+                course.Select(0, 0);
+
+                Assert.Same(operation, OpenFile(view, 3));
+                Assert.StartsWith("Operation", operation.Text);
+                Assert.Equal(2, operation.SelectionStart);
+                Assert.Same(course, OpenFile(view, 1));
+                Assert.Equal("病程记录1", course.SelectedText);
+            });
+        }
+
+        [Fact]
         public void ArchiveAndFormatFailuresGiveTheirMessages()
         {
             Setup();
