@@ -13,7 +13,7 @@ namespace EMRVIEW.Tests
     /// <summary>Jobs 2 to 6: the record files of the catalog tree, through UCEMRView's tree and menu.</summary>
     public class RecordFileTests
     {
-        public static void Setup(string sql = "")
+        internal static void Setup(string sql = "")
         {
             Db.Reset(UCEMRViewTests.Patient + sql);
             Files.Record("T1_1.rtf", "Course one", "病程记录1", "second line ABC", "third line XYZ");
@@ -22,7 +22,7 @@ namespace EMRVIEW.Tests
         }
 
         /// <summary>Runs test on patient T1's view, in a shown form, at station.</summary>
-        public static void WithView(Action<UCEMRView, TabControl> test, string station = "TESTWS")
+        internal static void WithView(Action<UCEMRView, TabControl> test, string station = "TESTWS")
         {
             Ui.Run(() =>
             {
@@ -37,7 +37,7 @@ namespace EMRVIEW.Tests
         }
 
         /// <summary>Double-clicks the tree node of record file fileNo and answers the pad of the current tab.</summary>
-        public static RichTextBox OpenFile(UCEMRView view, int fileNo)
+        internal static RichTextBox OpenFile(UCEMRView view, int fileNo)
         {
             TreeView tree = Ui.Find<TreeView>(view, "tvMrCatalog");
             tree.SelectedNode = tree.Nodes[1].Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => ((mr_file_info)n.Tag).file_no == fileNo);
@@ -46,7 +46,7 @@ namespace EMRVIEW.Tests
             return found.Length > 0 ? (RichTextBox)found[0] : null;
         }
 
-        public static void Click(UCEMRView view, string item)
+        internal static void Click(UCEMRView view, string item)
         {
             UCEMRViewTests.Menu(view).Items[item].PerformClick();
         }

@@ -90,7 +90,7 @@ INSERT INTO MR_FILE_INDEX (PATIENT_ID, VISIT_ID, FILE_NO, FILE_NAME, TOPIC, CREA
                 {
                     UCEMRView view = Open(form, "U0");
                     Assert.Equal(new[] { "提取患者信息错误!" }, Ui.Messages(() => view.SetPatientInfo("T9", 1, "", "")));
-                    Assert.Equal(0, Ui.Find<TreeView>(view, "tvMrCatalog").Nodes.Count);
+                    Assert.Empty(Ui.Find<TreeView>(view, "tvMrCatalog").Nodes);
 
                     view.SetPatientInfo("T1", 1, "测试", "");
                     string[] print = { "EditMenuItemPrintPreview", "EditMenuItemPrintPrint", "EditMenuItemPrintResume", "EditMenuItemPrintSelect", "EditMenuItemPrintViewLineIndex" };
