@@ -13,5 +13,5 @@ rm -rf bin/Debug/net48/archive && cp -r archive bin/Debug/net48/ && cd bin/Debug
 export LANG=zh_CN.UTF-8 MONO_IOMAP=all
 [ $# -gt 0 ] || set -- P001 3
 run=(mono EMRVIEWExample.exe "$@")
-if [ -z "$DISPLAY" ]; then run=(xvfb-run -a -s "-screen 0 1280x800x24" "${run[@]}"); fi
+if [ -z "$DISPLAY" ]; then run=(xvfb-run -a -s "-screen 0 1280x800x24 -noreset" "${run[@]}"); fi
 "${run[@]}"
