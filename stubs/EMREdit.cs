@@ -123,11 +123,14 @@ namespace ELBEREX.EMREdit
         public void PadPrintPreview()
         {
             preparePrint(0);
+            // Mono's preview leaves its own controller on the document, and a later Print() would print nothing.
+            PrintController controller = printDocumentPad.PrintController;
             using (PrintPreviewDialog dlg = new PrintPreviewDialog())
             {
                 dlg.Document = printDocumentPad;
                 dlg.ShowDialog();
             }
+            printDocumentPad.PrintController = controller;
         }
 
         /// <summary>0 prints the whole record, 1 the selection, 2 from the caret's line on.</summary>

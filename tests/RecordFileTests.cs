@@ -146,6 +146,7 @@ namespace EMRVIEW.Tests
                     Assert.IsType<PrintPreviewDialog>(form);
                     form.Close();
                 });
+                Assert.Contains("Course one", Files.Printed(() => Click(view, "EditMenuItemPrintPrint")));
 
                 tabs.SelectedIndex = 0;
                 Assert.Contains("T1", Files.Printed(() => Click(view, "EditMenuItemPrintPrint")));
