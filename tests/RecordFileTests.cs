@@ -113,9 +113,10 @@ namespace EMRVIEW.Tests
             WithView((view, tabs) =>
             {
                 RichTextBox pad = OpenFile(view, 1);
-                pad.Select(0, 10);
+                pad.Select(0, 15);
                 Click(view, "复制ToolStripMenuItem");
-                Assert.Equal("Course one", Clipboard.GetText());
+                Assert.Equal("Course one\n病程记录", Clipboard.GetText());
+                Assert.Equal("Course one\n病程记录", new RichTextBox { Rtf = (string)Clipboard.GetData(DataFormats.Rtf) }.Text);
             });
         }
 
@@ -176,10 +177,18 @@ namespace EMRVIEW.Tests
             WithView((view, tabs) =>
             {
                 RichTextBox pad = OpenFile(view, 1);
-                pad.Select(0, 6);
+                string text = pad.Text;
+                pad.Select(text.IndexOf("病程"), 2);
                 Click(view, "设置质控颜色ToolStripMenuItem");
                 Assert.Equal(new[] { "文件保存成功！" }, Ui.Messages(() => Click(view, "保存文件ToolStripMenuItem")));
-                Assert.Contains(@"\red255\green0\blue0", File.ReadAllText(Files.Archive("T1_1.rtf")));
+
+                Ui.DoubleClick(tabs);
+                pad = OpenFile(view, 1);
+                Assert.Equal(text, pad.Text);
+                pad.Select(text.IndexOf("病程"), 2);
+                Assert.Equal(Color.Red.ToArgb(), pad.SelectionColor.ToArgb());
+                pad.Select(text.IndexOf("记录"), 2);
+                Assert.Equal(Color.Black.ToArgb(), pad.SelectionColor.ToArgb());
 
                 string before = File.ReadAllText(Files.Archive("T1_2.rtf"));
                 OpenFile(view, 2);
