@@ -109,6 +109,7 @@ namespace ELBEREX.EMREdit
             DataObject objData = new DataObject(DataFormats.UnicodeText, rtbPad.SelectedText);
             if (m_bCopyRichText)
             {
+                // SelectedText's length: Mono's SelectionLength counts each line end twice.
                 objData.SetData(DataFormats.Rtf, padRtf(rtbPad.SelectionStart, rtbPad.SelectedText.Length));
             }
             Clipboard.SetDataObject(objData, true);
