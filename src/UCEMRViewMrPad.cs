@@ -36,6 +36,11 @@ namespace ELBEREX.EMRVIEW
 
         public void setMrFileInfo(mr_file_info sdata)
         {
+            // Another file's info: its file is not loaded yet, so the next open loads it.
+            if (sdata.file_name != mu_file_info.file_name)
+            {
+                mb_pat_is_open_state = false;
+            }
             mu_file_info = sdata;
         }
 

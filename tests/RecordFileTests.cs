@@ -107,6 +107,30 @@ namespace EMRVIEW.Tests
         }
 
         [Fact]
+        public void PadLoadsTheFileOfNewInfoAndRetriesAFailedLoad()
+        {
+            Setup();
+            Ui.Run(() =>
+            {
+                using (UCEMRViewMrPad pad = new UCEMRViewMrPad())
+                {
+                    mr_file_info file = new mr_file_info { file_name = "T1_3.rtf" };
+                    pad.setMrFileInfo(file);
+                    File.Copy(Files.Archive("T1_3.rtf"), EmrSysPubVar.getTempFileFullName(), true);
+                    Assert.True(pad.open_mr_file(file.file_name));
+
+                    file.file_name = "T1_1.rtf";
+                    pad.setMrFileInfo(file);
+                    File.WriteAllText(EmrSysPubVar.getTempFileFullName(), "plain text");
+                    Assert.Equal(new[] { "打开不可识别格式的文件!" }, Ui.Messages(() => Assert.False(pad.open_mr_file(file.file_name))));
+                    File.Copy(Files.Archive("T1_1.rtf"), EmrSysPubVar.getTempFileFullName(), true);
+                    Assert.True(pad.open_mr_file(file.file_name));
+                    Assert.StartsWith("Course one", Ui.Find<RichTextBox>(pad, "rtbPad").Text);
+                }
+            });
+        }
+
+        [Fact]
         public void CopiesTheSelection()
         {
             Setup();
