@@ -22,7 +22,7 @@ INSERT INTO EMR_CATALOG_DICT VALUES
     ('20', '检验结果', '1', 2, 2, 1, '1', '1', 'EmrStandIns.dll', 'ELBEREX.EMREdit.UCLabResult'),
     ('13', '体温单', '1', 2, 2, 1, '1', '1', 'EmrStandIns.dll', 'ELBEREX.EmrTemperature.UCTemperature'),
     ('90', '外部程序', '1', 3, 3, 1, '1', '2', '/bin/sh',
-        '-c "echo [PATIENT_ID] [VISIT_ID] [USER_ID] [USER_PWD] [INP_NO] > /tmp/emr_external.txt"');
+        '-c "read pwd; echo [PATIENT_ID] [VISIT_ID] [USER_ID] $pwd [INP_NO] > /tmp/emr_external.txt" [USER_PWD]');
 INSERT INTO EMR_CATALOG_BY_MODULE VALUES
     ('DOCTWS', 'AA', '00', 1, 1), ('DOCTWS', '01', '00', 2, 1), ('DOCTWS', 'AB', '01', 1, 1),
     ('DOCTWS', 'AC', '01', 2, 1), ('DOCTWS', 'AD', '01', 3, 0), ('DOCTWS', '26', '00', 3, 1),

@@ -363,7 +363,10 @@ namespace ELBEREX.EMRVIEW
 
                         strparam = strparam.Replace("[USER_ID]", EmrSysPubVar.getUserID());
 
-                        strparam = strparam.Replace("[USER_PWD]", EmrSysPubVar.getUserPwd());
+                        //密码不放在命令行上(其它进程可以看到)，启动后由标准输入交给程序
+                        bool bUserPwd = strparam.Contains("[USER_PWD]");
+
+                        strparam = strparam.Replace("[USER_PWD]", "");
 
                         strparam = strparam.Replace("[INP_NO]", EmrSysPubVar.getCurPatientInpNo());
 
@@ -379,10 +382,10 @@ namespace ELBEREX.EMRVIEW
                         p.StartInfo.RedirectStandardInput = true;
 
                         //是否要把程序的输出读到Process.StandardOutput中 
-                        p.StartInfo.RedirectStandardOutput = true;
+                        p.StartInfo.RedirectStandardOutput = false;
 
                         //程序的标准错误输出是否写至Process.StandardError流中 
-                        p.StartInfo.RedirectStandardError = true;
+                        p.StartInfo.RedirectStandardError = false;
 
                         //不显示程序窗口 
                         p.StartInfo.CreateNoWindow = true;
@@ -397,10 +400,20 @@ namespace ELBEREX.EMRVIEW
                         try
                         {
                             p.Start();
+
+                            if (bUserPwd)
+                            {
+                                p.StandardInput.WriteLine(EmrSysPubVar.getUserPwd());
+                            }
+
+                            p.StandardInput.Close();
                         }
                         catch (Exception)
                         {
+                            MessageBox.Show("启动应用程序" + objCatalog.MODULE_NAME + "出错!");
                         }
+
+                        p.Dispose();
                     }
                     break;
             }

@@ -19,7 +19,7 @@ INSERT INTO EMR_CATALOG_DICT VALUES ('26', '既往病历', '1', 2, 2, 1, '1', '0
  ('29', '医嘱', '1', 2, 2, 1, '1', '1', '" + UCEMRViewTests.Plugins + @"', 'ELBEREX.EMREdit.UCEMROrders'),
  ('20', '检验结果', '1', 2, 2, 1, '1', '1', '" + UCEMRViewTests.Plugins + @"', 'ELBEREX.EMREdit.UCLabResult'),
  ('13', '体温单', '1', 2, 2, 1, '1', '1', '" + UCEMRViewTests.Plugins + @"', 'ELBEREX.EmrTemperature.UCTemperature'),
- ('90', '外部程序', '1', 3, 3, 1, '1', '2', '/bin/sh', '-c ""echo [PATIENT_ID] [VISIT_ID] [USER_ID] [USER_PWD] [INP_NO] > /tmp/emrview-external.txt""');
+ ('90', '外部程序', '1', 3, 3, 1, '1', '2', '/bin/sh', '-c ""read pwd; echo [PATIENT_ID] [VISIT_ID] [USER_ID] $pwd [INP_NO] > /tmp/emrview-external.txt"" [USER_PWD]');
 INSERT INTO EMR_CATALOG_BY_MODULE SELECT 'TESTWS', CATALOG_CODE, '00', 9, 1 FROM EMR_CATALOG_DICT WHERE CATALOG_TYPE = '1' AND CATALOG_CODE NOT IN ('AA', 'F1');
 ";
 
@@ -87,17 +87,17 @@ INSERT INTO EMR_CATALOG_BY_MODULE SELECT 'TESTWS', CATALOG_CODE, '00', 9, 1 FROM
         }
 
         [Fact]
-        public void ExternalProgramGetsItsPlaceholdersFilledIn()
+        public void ExternalProgramGetsItsPlaceholdersFilledInAndThePasswordOnItsInput()
         {
             File.Delete("/tmp/emrview-external.txt");
             RecordFileTests.Setup(Catalogs);
             RecordFileTests.WithView((view, tabs) =>
             {
-                EmrSysPubVar.setUserPwd("pw");
+                EmrSysPubVar.setUserPwd("密码pw");
                 DoubleClick(view, "外部程序");
                 for (int i = 0; i < 100 && !File.Exists("/tmp/emrview-external.txt"); i++) Thread.Sleep(100);
                 Thread.Sleep(200);
-                Assert.Equal("T1 1 U1 pw IN1", File.ReadAllText("/tmp/emrview-external.txt").Trim());
+                Assert.Equal("T1 1 U1 密码pw IN1", File.ReadAllText("/tmp/emrview-external.txt").Trim());
             });
         }
 
