@@ -245,6 +245,8 @@ namespace ELBEREX.EMRVIEW
                                                 objfrmInputTemperature.setPatientInfo(m_strPatientID, us_data.name, this.m_nVisitID.ToString());
 
                                                 objfrmInputTemperature.ShowDialog();
+
+                                                objfrmInputTemperature.Dispose();
                                             }
                                             break;
                                         default://检查报告单暂时不保留
@@ -609,7 +611,11 @@ namespace ELBEREX.EMRVIEW
         {
             if (tabCtrlEmr.SelectedTab != null)
             {
-                tabCtrlEmr.TabPages.Remove(tabCtrlEmr.SelectedTab);
+                TabPage objtp = tabCtrlEmr.SelectedTab;
+
+                tabCtrlEmr.TabPages.Remove(objtp);
+
+                objtp.Dispose();
             }
         }
 

@@ -58,6 +58,8 @@ namespace ELBEREX.EMRVIEW
                 ucemrView1.SetPatientInfo(s_data.patient_id, s_data.visit_id, s_data.name, "", false);
                 this.Text = s_data.name + "(" + s_data.patient_id + ")第" + s_data.visit_id.ToString() + "次住院病历浏览";
             }
+
+            frm.Dispose();
         }
 
         private void toolButtonClose_Click(object sender, EventArgs e)
