@@ -297,21 +297,21 @@ namespace ELBEREX.EMRVIEW
 
                     Type itemType = objassembly.GetType(objCatalog.ARGUMENTS);
 
-                    UserControl objuctemrview = (UserControl)Activator.CreateInstance(itemType);
+                    UserControl objPlugInView = (UserControl)Activator.CreateInstance(itemType);
 
-                    objuctemrview.Top = 0;
+                    objPlugInView.Top = 0;
 
-                    objuctemrview.Left = 0;
+                    objPlugInView.Left = 0;
 
-                    objuctemrview.Width = objtp.Width;
+                    objPlugInView.Width = objtp.Width;
 
-                    objuctemrview.Height = objtp.Height;
+                    objPlugInView.Height = objtp.Height;
 
-                    objtp.Controls.Add(objuctemrview);
+                    objtp.Controls.Add(objPlugInView);
 
                     objtp.CreateControl();
 
-                    objuctemrview.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom)
+                    objPlugInView.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom)
                         | AnchorStyles.Left)
                         | AnchorStyles.Right;
 
@@ -322,34 +322,34 @@ namespace ELBEREX.EMRVIEW
                     {
                         case "AA":
                             {
-                                ((MRFirstPages.UCMRFirstPageContainer)objuctemrview).setPatientInfo(m_strPatientID, m_nVisitID);
+                                ((MRFirstPages.UCMRFirstPageContainer)objPlugInView).setPatientInfo(m_strPatientID, m_nVisitID);
                             }
                             break;
 
                         case "31":
                             {
-                                ((ELBEREX.EMREdit.UCExamApplyList)objuctemrview).setPatient(m_strPatientID, m_nVisitID);
+                                ((ELBEREX.EMREdit.UCExamApplyList)objPlugInView).setPatient(m_strPatientID, m_nVisitID);
                             } break;
                         case "AU":
                             {
-                                ((ELBEREX.MZFirstPages.UCMZFirstPageContainer)objuctemrview).setPatientInfo(m_strPatientID, m_nVisitID);
+                                ((ELBEREX.MZFirstPages.UCMZFirstPageContainer)objPlugInView).setPatientInfo(m_strPatientID, m_nVisitID);
                             } break;
 
                         case "29":
                             {
-                                ((ELBEREX.EMREdit.UCEMROrders)objuctemrview).setPatient(m_strPatientID, m_nVisitID);
+                                ((ELBEREX.EMREdit.UCEMROrders)objPlugInView).setPatient(m_strPatientID, m_nVisitID);
                             } break;
 
                         case "20":
                             {
-                                ((ELBEREX.EMREdit.UCLabResult)objuctemrview).setPatient(m_strPatientID, m_nVisitID);
+                                ((ELBEREX.EMREdit.UCLabResult)objPlugInView).setPatient(m_strPatientID, m_nVisitID);
                             } break;
 
                         case "13":
                             {
-                                ((ELBEREX.EmrTemperature.UCTemperature)objuctemrview).setPatientInfo(m_strPatientID, m_nVisitID);
+                                ((ELBEREX.EmrTemperature.UCTemperature)objPlugInView).setPatientInfo(m_strPatientID, m_nVisitID);
 
-                                ((ELBEREX.EmrTemperature.UCTemperature)objuctemrview).generateSVG();
+                                ((ELBEREX.EmrTemperature.UCTemperature)objPlugInView).generateSVG();
 
                             } break;
 
@@ -425,8 +425,6 @@ namespace ELBEREX.EMRVIEW
         {
             int n = tabCtrlEmr.TabPages.Count;
 
-            bool bKey = false;
-
             for (int i = 0; i < n; i++)
             {
                 TabPage tp = tabCtrlEmr.TabPages[i];
@@ -452,14 +450,12 @@ namespace ELBEREX.EMRVIEW
                 }
             }
 
-            return bKey;
+            return false;
         }
 
         private bool findCatalogIsOpen(string strCatalogName, bool bSelected)
         {
             int n = tabCtrlEmr.TabPages.Count;
-
-            bool bKey = false;
 
             for (int i = 0; i < n; i++)
             {
@@ -471,9 +467,9 @@ namespace ELBEREX.EMRVIEW
 
                     if (objnode.ImageIndex != 0 && objnode.ImageIndex != 1)
                     {
-                        s_emr_catalog objrule = (s_emr_catalog)(objnode.Tag);
+                        s_emr_catalog objCatalog = (s_emr_catalog)(objnode.Tag);
 
-                        if (objrule.catalog_name == strCatalogName)
+                        if (objCatalog.catalog_name == strCatalogName)
                         {
                             if (bSelected)
                             {
@@ -486,7 +482,7 @@ namespace ELBEREX.EMRVIEW
                 }
             }
 
-            return bKey;
+            return false;
         }
 
         private bool getCurOperateIsFile()
@@ -527,7 +523,7 @@ namespace ELBEREX.EMRVIEW
         {
             for (int i = 0; i < tabCtrlEmr.TabPages.Count; i++)//loop thru all tabs
             {
-                TabPage objtp = (TabPage)tabCtrlEmr.TabPages[i];
+                TabPage objtp = tabCtrlEmr.TabPages[i];
 
                 Control[] found = objtp.Controls.Find("UCMRFirstPageContainer", true);
 
