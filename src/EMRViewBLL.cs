@@ -18,39 +18,34 @@ namespace ELBEREX.EMRVIEW
         /// </summary>
         public static int fillTreeEmrCatalog(ref TreeView tree, ref TreeNode parentTreeNode, string strParentcode, string strPatientID, int nVisitID)
         {
-            DataSet result = new DataSet();
-
-            result = EMRViewDAL.getEmrCatalog(strParentcode);
+            DataSet result = EMRViewDAL.getEmrCatalog(strParentcode);
 
             DataTable dataTable = result.Tables[0];
 
             foreach (DataRow dr in dataTable.Rows)
             {
-                s_emr_catalog tempStruct = new s_emr_catalog();
-                tempStruct.catalog_code = dr["CATALOG_CODE"].ToString();
-                tempStruct.catalog_name = dr["CATALOG_NAME"].ToString();
-                tempStruct.catalog_type = dr["CATALOG_TYPE"].ToString();
-                tempStruct.WRITABLE_FLAG = Convert.ToInt32(dr["WRITABLE_FLAG"].ToString());
-                string strimageindex = dr["IMAGEINDEX"].ToString();
-                tempStruct.imageindex = Convert.ToInt32(strimageindex);
-                strimageindex = dr["SELECTEDIMAGEINDEX"].ToString();
-                tempStruct.selectedimageindex = Convert.ToInt32(strimageindex);
-                string oneFileFlag = dr["ONE_FILE_FLAG"].ToString();
-                tempStruct.OneFileFlag = Convert.ToInt32(oneFileFlag);
-                tempStruct.USER_TYPE = dr["USER_TYPE"].ToString();
-                tempStruct.MODULE_TYPE = dr["MODULE_TYPE"].ToString();
-                tempStruct.MODULE_NAME = dr["MODULE_NAME"].ToString();
-                tempStruct.ARGUMENTS = dr["ARGUMENTS"].ToString();
+                s_emr_catalog objCatalog = new s_emr_catalog();
+                objCatalog.catalog_code = dr["CATALOG_CODE"].ToString();
+                objCatalog.catalog_name = dr["CATALOG_NAME"].ToString();
+                objCatalog.catalog_type = dr["CATALOG_TYPE"].ToString();
+                objCatalog.WRITABLE_FLAG = Convert.ToInt32(dr["WRITABLE_FLAG"].ToString());
+                objCatalog.imageindex = Convert.ToInt32(dr["IMAGEINDEX"].ToString());
+                objCatalog.selectedimageindex = Convert.ToInt32(dr["SELECTEDIMAGEINDEX"].ToString());
+                objCatalog.OneFileFlag = Convert.ToInt32(dr["ONE_FILE_FLAG"].ToString());
+                objCatalog.USER_TYPE = dr["USER_TYPE"].ToString();
+                objCatalog.MODULE_TYPE = dr["MODULE_TYPE"].ToString();
+                objCatalog.MODULE_NAME = dr["MODULE_NAME"].ToString();
+                objCatalog.ARGUMENTS = dr["ARGUMENTS"].ToString();
 
 
                 TreeNode thisTreeNode = new TreeNode();
-                thisTreeNode.Text = tempStruct.catalog_name;
-                thisTreeNode.Name = tempStruct.catalog_name;
-                thisTreeNode.Tag = tempStruct;
-                thisTreeNode.ImageIndex = tempStruct.imageindex;
-                thisTreeNode.SelectedImageIndex = tempStruct.selectedimageindex;
+                thisTreeNode.Text = objCatalog.catalog_name;
+                thisTreeNode.Name = objCatalog.catalog_name;
+                thisTreeNode.Tag = objCatalog;
+                thisTreeNode.ImageIndex = objCatalog.imageindex;
+                thisTreeNode.SelectedImageIndex = objCatalog.selectedimageindex;
                 // Non-writable catalogs stay in the tree but are drawn greyed out.
-                if (tempStruct.WRITABLE_FLAG == 0)
+                if (objCatalog.WRITABLE_FLAG == 0)
                 {
                     thisTreeNode.ForeColor = Color.DarkGray;
                 }
@@ -63,7 +58,7 @@ namespace ELBEREX.EMRVIEW
                 {
                     parentTreeNode.Nodes.Add(thisTreeNode);
                 }
-                if (tempStruct.catalog_type == "2")//文件
+                if (objCatalog.catalog_type == "2")//文件
                 {
                     // Passing -1 means the new node is not cleared first, and no selected node
                     // comes back.
@@ -73,7 +68,7 @@ namespace ELBEREX.EMRVIEW
                 {
                     // Recursion depth follows catalog nesting, so a catalog listed among its own
                     // descendants would recurse without end.
-                    fillTreeEmrCatalog(ref tree, ref thisTreeNode, tempStruct.catalog_code, strPatientID, nVisitID);
+                    fillTreeEmrCatalog(ref tree, ref thisTreeNode, objCatalog.catalog_code, strPatientID, nVisitID);
                 }
 
             }
@@ -97,11 +92,9 @@ namespace ELBEREX.EMRVIEW
                 parentTreeNode.Nodes.Clear();
             }
 
-            DataSet result = new DataSet();
+            s_emr_catalog parentCatalog = (s_emr_catalog)parentTreeNode.Tag;
 
-            s_emr_catalog parentCatSturct = (s_emr_catalog)parentTreeNode.Tag;
-
-            result = EMRViewDAL.getMrFileIndex(strPatientID, nVisitID, parentCatSturct.catalog_code);
+            DataSet result = EMRViewDAL.getMrFileIndex(strPatientID, nVisitID, parentCatalog.catalog_code);
 
             DataTable dataTable = result.Tables[0];
 
@@ -113,14 +106,14 @@ namespace ELBEREX.EMRVIEW
                 s_data.mr_class = dr["mr_class"].ToString();
                 s_data.file_flag = dr["file_flag"].ToString();
                 s_data.file_name = dr["file_name"].ToString();
-                string strPrintflag = dr["print_flag"].ToString();
+                string strFlag = dr["print_flag"].ToString();
                 // An empty print_flag counts as 0, and on_duty_flag gets the same default below.
                 // file_no and the date columns have no default, so an empty value there throws.
-                if (strPrintflag.Length == 0)
+                if (strFlag.Length == 0)
                 {
-                    strPrintflag = "0";
+                    strFlag = "0";
                 }
-                s_data.print_flag = Convert.ToInt32(strPrintflag);
+                s_data.print_flag = Convert.ToInt32(strFlag);
                 s_data.topic = dr["topic"].ToString();
                 s_data.creator_id = dr["creator_id"].ToString();
                 s_data.creator_name = dr["creator_name"].ToString();
@@ -131,12 +124,12 @@ namespace ELBEREX.EMRVIEW
                 s_data.last_modify_date_time = Convert.ToDateTime(dr["LAST_MODIFY_DATE_TIME"].ToString());
                 s_data.caption_date_time = Convert.ToDateTime(dr["CAPTION_DATE_TIME"].ToString());
                 s_data.houseman = dr["houseman"].ToString();
-                strPrintflag = dr["on_duty_flag"].ToString();
-                if (strPrintflag.Length == 0)
+                strFlag = dr["on_duty_flag"].ToString();
+                if (strFlag.Length == 0)
                 {
-                    strPrintflag = "0";
+                    strFlag = "0";
                 }
-                s_data.on_duty_flag = Convert.ToInt32(strPrintflag);
+                s_data.on_duty_flag = Convert.ToInt32(strFlag);
 
                 // This call may replace a null houseman with "" in s_data, and that value is then
                 // stored in the node's Tag.
