@@ -56,7 +56,7 @@ namespace ELBEREX.EMRVIEW
         {
             // Callers always get a table back, empty if neither query returns one.
             DataTable dt = new DataTable();
-            DataSet ds = new DataSet();
+            DataSet ds;
             string strPatientIDSql = EscapeSql(strPatientID);
 
             string strSql = "SELECT b.PATIENT_ID,b.VISIT_ID,b.ADMISSION_DATE_TIME,a.DIAGNOSIS_NO,a.DIAGNOSIS_DESC ";

@@ -16,7 +16,7 @@ namespace ELBEREX.EMRVIEW
     public class UCEMRViewMrPad   : UCEMRPad30
     {
         private mr_file_info mu_file_info;
-        private bool mb_pat_is_open_state;
+        private bool mb_file_is_open;
         private const string CASE_DETAIL = "AC";
         private const string CASE_NURSE_CASE = "AI";
         private string m_strPatientID = "";
@@ -39,7 +39,7 @@ namespace ELBEREX.EMRVIEW
             // Another file's info: its file is not loaded yet, so the next open loads it.
             if (sdata.file_name != mu_file_info.file_name)
             {
-                mb_pat_is_open_state = false;
+                mb_file_is_open = false;
             }
             mu_file_info = sdata;
         }
@@ -56,7 +56,7 @@ namespace ELBEREX.EMRVIEW
         /// </summary>
         public bool open_mr_file(string strFileName)
         {
-            if ((mu_file_info.file_name == strFileName) && mb_pat_is_open_state)
+            if ((mu_file_info.file_name == strFileName) && mb_file_is_open)
             {
                 if (mu_file_info.mr_class != CASE_DETAIL && mu_file_info.mr_class != CASE_NURSE_CASE)
                 {
@@ -84,7 +84,7 @@ namespace ELBEREX.EMRVIEW
                 return false;
             }
             // The open state is set only after a successful load.
-            mb_pat_is_open_state = true;
+            mb_file_is_open = true;
             return true;
         }
 
@@ -130,8 +130,7 @@ namespace ELBEREX.EMRVIEW
             // Only the same user on the same computer is excluded, so the same user on another
             // computer still blocks the save.
             strSql += " (NOT (USER_ID = '" + sqlText(EmrSysPubVar.getUserID()) + "' AND COMPUTER='" + sqlText(EmrSysPubVar.getComputerName()) + "'))";
-            DataSet result = new DataSet();
-            result = DALUse.Query(strSql);
+            DataSet result = DALUse.Query(strSql);
 
             if (result.Tables.Count > 0)
             {
