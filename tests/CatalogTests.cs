@@ -8,7 +8,7 @@ using Xunit;
 
 namespace EMRVIEW.Tests
 {
-    /// <summary>Jobs 7 to 11: the catalog's functions, plug-in views, programs, first page calls, tabs.</summary>
+    /// <summary>The catalog's functions, plug-in views, programs, first page calls, tabs.</summary>
     public class CatalogTests
     {
         static readonly string Catalogs = @"

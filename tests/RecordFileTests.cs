@@ -10,7 +10,7 @@ using Xunit;
 
 namespace EMRVIEW.Tests
 {
-    /// <summary>Jobs 2 to 6: the record files of the catalog tree, through UCEMRView's tree and menu.</summary>
+    /// <summary>The record files of the catalog tree, through UCEMRView's tree and menu.</summary>
     public class RecordFileTests
     {
         internal static void Setup(string sql = "")

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace EMRVIEW.Tests
 {
-    /// <summary>Jobs 12 to 15: frmVisitEmrView, and the rules of getPatientVisits.</summary>
+    /// <summary>frmVisitEmrView, and the rules of getPatientVisits.</summary>
     public class VisitEmrViewTests
     {
         const string Stays = @"
